@@ -1,0 +1,11 @@
+using Owin;
+
+namespace Fenlebex
+{
+    public class Startup
+    {
+        public void Configuration(IAppBuilder app)
+        {
+        }
+    }
+}
