@@ -1,6 +1,5 @@
 using Core.Entities;
 using Core.Extension.Mapping;
-using Core.Extension.Text;
 using System;
 using System.Collections.Generic;
 using System.Web;
