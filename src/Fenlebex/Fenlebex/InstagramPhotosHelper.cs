@@ -25,7 +25,7 @@ namespace Fenlebex
                 if (_shuttingDown)
                     return;
                 var token = ConfigurationManager.AppSettings["instagramToken"];
-                var myHttpWebRequest = (HttpWebRequest)WebRequest.Create($"https://api.instagram.com/v1/users/self/media/recent/?access_token={token}&count=50");
+                var myHttpWebRequest = (HttpWebRequest)WebRequest.Create($"{ConfigurationManager.AppSettings["instagramApiUrl"]}/v1/users/self/media/recent/?access_token={token}&count=50");
                 myHttpWebRequest.Method = "GET";
                 myHttpWebRequest.Accept = "application/json";
                 var myWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
