@@ -6,7 +6,6 @@ cd "$(dirname "$0")"
 dotnet build src/Fenlebex.csproj
 dotnet build stubs/Instagram
 [ -f src/App_Data/Fenlebex.db ] || sqlite3 src/App_Data/Fenlebex.db < src/App_Data/schema.sql
-mkdir -p mail
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 trap exit INT TERM
 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox mail &
