@@ -15,6 +15,9 @@ public class ImageTests(Site site)
         Assert.Equal(Png.Bytes, site.Http.GetByteArrayAsync(path).Result);
         Assert.Contains($"src=\"{path}\"", site.Get(""));
         Assert.Equal("""{"success":false}""", site.Post("Image/SoloUpload"));
+        var media = Directory.GetFiles(Path.Combine(Site.Root, "src/Media")).Length;
+        Assert.Contains("Wrong file extension!", site.Post("Image/SoloUpload", ("file", new Upload("page.html", Png.Bytes))));
+        Assert.Equal(media, Directory.GetFiles(Path.Combine(Site.Root, "src/Media")).Length);
     }
 
     [Fact]
@@ -32,6 +35,7 @@ public class ImageTests(Site site)
     {
         var script = site.Post("Image/EditorUpload", ("CKEditorFuncNum", 7), ("upload", Png));
         Assert.Matches(@"^<script>window.parent.CKEDITOR.tools.callFunction\(7, '/Media/[-0-9a-f]+\.png'\);</script>", script);
+        Assert.Empty(site.Post("Image/EditorUpload", ("CKEditorFuncNum", 7), ("upload", new Upload("page.html", Png.Bytes))));
     }
 
     [Fact]

@@ -12,12 +12,18 @@ namespace Fenlebex.Controllers
 {
     public class ImageController : Controller
     {
+        private static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".webp" };
+        private static readonly string[] VideoExtensions = { ".mp4", ".webm", ".ogg" };
+
         public ActionResult SoloUpload(HttpPostedFileBase file, bool addToBase = false, MediaType mediaType = MediaType.Image)
         {
             if (file != null)
             {
                 var name = Path.GetFileName(file.FileName);
                 var ext = Path.GetExtension(name);
+                if (!ImageExtensions.Concat(VideoExtensions).Contains(ext, StringComparer.OrdinalIgnoreCase))
+                    return Json(new { success = false, message = "Wrong file extension!"}, JsonRequestBehavior.AllowGet);
+
                 var newName = Guid.NewGuid() + ext;
 
                 file.SaveAs(Server.MapPath("~/Media/" + newName));
@@ -77,6 +83,9 @@ namespace Fenlebex.Controllers
             if (upload != null)
             {
                 var ext = Path.GetExtension(Path.GetFileName(upload.FileName));
+                if (!ImageExtensions.Contains(ext, StringComparer.OrdinalIgnoreCase))
+                    return new EmptyResult();
+
                 var newName = Guid.NewGuid() + ext;
 
                 upload.SaveAs(Server.MapPath("~/Media/" + newName));
