@@ -37,7 +37,7 @@ namespace Fenlebex
                 foreach (var image in images)
                 {
                     string caption = image.user.full_name;
-                    string text = image.caption.text;
+                    string text = image.caption != null ? image.caption.text : null;
                     string link = image.link;
                     var imgLink = "";
                     if (image.carousel_media != null)
