@@ -44,6 +44,10 @@ public class PageTests(Site site)
         var html = site.Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result;
         Assert.Contains("A small bistro", html);
         Assert.Equal(["Aroma Port"], Links(html, "/Home/DetailsExtended?brandId=2&amp;branchId=2"));
+        Assert.Contains("A small bistro", site.Get("Brands/Details/2"));
+        request = new HttpRequestMessage(HttpMethod.Get, "Brands/Details");
+        request.Headers.Add("Cookie", "brandId=bistro");
+        Assert.Equal(404, (int)site.Http.SendAsync(request).Result.StatusCode);
     }
 
     [Fact]

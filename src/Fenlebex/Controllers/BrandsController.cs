@@ -41,18 +41,25 @@ namespace Fenlebex.Controllers
         {
             string brandId = "0";
 
-            if (Request.Cookies["brandId"] != null)
+            if (RouteData.Values["id"] != null)
+            {
+                brandId = RouteData.Values["id"].ToString();
+            }
+            else if (Request.Cookies["brandId"] != null)
             {
                 brandId = Request.Cookies["brandId"].Value;
             }
 
-            long id = Convert.ToInt64(brandId);
+            long id;
+            long.TryParse(brandId, out id);
 
             // lists
             List<Brand> allBrands = Core.Entities.Brand.GetList();
             List<Branch> branches = Core.Entities.Branch.GetList(id);
 
             Brand brand = Core.Entities.Brand.Get(id);
+            if (brand == null)
+                return HttpNotFound();
 
             // pages
             Core.Entities.Page footer = Core.Entities.Page.GetFooter();
