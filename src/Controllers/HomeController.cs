@@ -29,9 +29,8 @@ namespace Fenlebex.Controllers
 
         public JsonResult getBranchDetails(long branchId)
         {
-            Branch t_Result = new Branch();
-            t_Result = Branch.Get(branchId);
-            return Json( new { branch = t_Result }, JsonRequestBehavior.AllowGet);
+            Branch branch = Branch.Get(branchId);
+            return Json( new { branch = branch }, JsonRequestBehavior.AllowGet);
         }
 
         public ActionResult DetailsExtended(long brandId, long branchId)
@@ -41,7 +40,7 @@ namespace Fenlebex.Controllers
             var branch = Branch.Get(branchId);
             var footer = Page.GetFooter();
             Page page = Page.GetBrands();
-            var backurl = (Request.UrlReferrer == null || string.IsNullOrEmpty(Request.UrlReferrer.ToString()))
+            var backUrl = (Request.UrlReferrer == null || string.IsNullOrEmpty(Request.UrlReferrer.ToString()))
                                                     ? Url.Action("Details", "Brands", new { id = brandId })
                                                     : Request.UrlReferrer.ToString();
 
@@ -50,7 +49,7 @@ namespace Fenlebex.Controllers
             ViewBag.branch = branch;
             ViewBag.footer = footer;
             ViewBag.page = page;
-            ViewBag.backurl = backurl;
+            ViewBag.backUrl = backUrl;
             return View();
         }
     }
