@@ -20,10 +20,8 @@ namespace Fenlebex.Controllers
 
             var backUrl = Request.UrlReferrer == null || String.IsNullOrEmpty(Request.UrlReferrer.ToString()) ? Url.Action("Index", "Home") : Request.UrlReferrer.ToString();
 
-			string elHeading = "Ask us";
-			string elSub = "questions";
-			ViewBag.elHeading = elHeading;
-			ViewBag.elSub = elSub;
+            ViewBag.elHeading = "Ask us";
+            ViewBag.elSub = "questions";
             
             ViewBag.page = page;
             ViewBag.footer = footerPage;
@@ -74,9 +72,7 @@ namespace Fenlebex.Controllers
                 return Json(new { success = false, message = "Wrong file format!" });
 
             long limiter = 26214400; //25MB
-            long first = Application.ContentLength;
-            long second = Letter.ContentLength;
-            if (first > limiter || second > limiter)
+            if (Application.ContentLength > limiter || Letter.ContentLength > limiter)
                 return Json(new { success = false, message = "Exceeded maximal file size!" });
 
             string body = string.Format("Sent from: {0}\n\n{1}\n\n{2} {3} {4}", Email, Message, Name, LastName, Phone);
