@@ -28,12 +28,12 @@ namespace Fenlebex
                 var myHttpWebRequest = (HttpWebRequest)WebRequest.Create($"{ConfigurationManager.AppSettings["instagramApiUrl"]}/v1/users/self/media/recent/?access_token={token}&count=50");
                 myHttpWebRequest.Method = "GET";
                 myHttpWebRequest.Accept = "application/json";
-                var myWebResponse = (HttpWebResponse)myHttpWebRequest.GetResponse();
-                var myObject = new StreamReader(myWebResponse.GetResponseStream()).ReadToEnd();
+                var myWebResponse = myHttpWebRequest.GetResponse();
+                var json = new StreamReader(myWebResponse.GetResponseStream()).ReadToEnd();
                 myWebResponse.Close();
-                var pageParent = JsonConvert.DeserializeObject<dynamic>(myObject);
-                var images = pageParent.data;
-                var InstagramList= new List<Instagram>();
+                var feed = JsonConvert.DeserializeObject<dynamic>(json);
+                var images = feed.data;
+                var instagramList= new List<Instagram>();
                 foreach (var image in images)
                 {
                     string caption = image.user.full_name;
@@ -51,14 +51,14 @@ namespace Fenlebex
                             imgLink = image.images.standard_resolution.url;
                         }
                     }
-                    bool Video = image.videos != null;
-                    var ins = new Instagram() {Caption = caption, Text = text,ImgLink = imgLink,Link = link,IsVideo = Video};
-                    InstagramList.Add(ins);
+                    bool isVideo = image.videos != null;
+                    var ins = new Instagram() {Caption = caption, Text = text,ImgLink = imgLink,Link = link,IsVideo = isVideo};
+                    instagramList.Add(ins);
                 }             
                 Instagram.DeleteAll();
-                foreach (var Item in InstagramList)
+                foreach (var item in instagramList)
                 {
-                    Instagram.Insert(Item);
+                    Instagram.Insert(item);
                 }
             }
         }
