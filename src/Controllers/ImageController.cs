@@ -118,20 +118,18 @@ namespace Fenlebex.Controllers
         [HttpPost]
         public ActionResult AddVideoByURL(string url)
         {
-            long id = 0;
-
             Core.Entities.Media media = new Core.Entities.Media();
             media.Link = url;
             media.MediaType = MediaType.Video;
-            id = Core.Entities.Media.Insert(media);
+            long id = Core.Entities.Media.Insert(media);
 
             string template = "https://img.youtube.com/vi/{0}/0.jpg";
-            string splitter = url.Substring(url.IndexOf("v=") + 2);
-            if (splitter.Contains("&"))
+            string videoId = url.Substring(url.IndexOf("v=") + 2);
+            if (videoId.Contains("&"))
             {
-                splitter = splitter.Substring(0, splitter.IndexOf("&"));
+                videoId = videoId.Substring(0, videoId.IndexOf("&"));
             }
-            media.VideoThumbnail = string.Format(template, splitter);
+            media.VideoThumbnail = string.Format(template, videoId);
         
             return Json(new { success = true, id = id, url = url, imgUrl = media.VideoThumbnail});
         }
