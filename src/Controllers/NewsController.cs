@@ -18,7 +18,7 @@ namespace Fenlebex.Controllers
             var footer = Page.GetFooter();
             bool moreNewsExist = News.MoreNewsExist(DateTime.Now.Year);
 
-            var newsL = new List<List<News>>();
+            var newsByMonth = new List<List<News>>();
             if (news != null && news.Count > 0)
             {
                 int month = news[0].PublishDate.Month;
@@ -33,14 +33,14 @@ namespace Fenlebex.Controllers
                     }
                     else
                     {
-                        newsL.Add(monthNews);
+                        newsByMonth.Add(monthNews);
                         monthNews = new List<News>();
                         monthNews.Add(item);
                         month = item.PublishDate.Month;
                     }
                 }
 
-                newsL.Add(monthNews);
+                newsByMonth.Add(monthNews);
             }
 
             string backUrl = (Request.UrlReferrer == null || string.IsNullOrEmpty(Request.UrlReferrer.ToString())) ? Url.Action("Index", "Home") : Request.UrlReferrer.ToString();
@@ -50,7 +50,7 @@ namespace Fenlebex.Controllers
             ViewBag.page = page;
             ViewBag.footer = footer;
             ViewBag.brands = brands;
-            ViewBag.news = newsL;
+            ViewBag.news = newsByMonth;
             ViewBag.currentYear = DateTime.Now.Year;
             ViewBag.backUrl = backUrl;
             ViewBag.moreNewsExist = moreNewsExist;
@@ -63,7 +63,7 @@ namespace Fenlebex.Controllers
         {
             var news = News.GetList(year, topicId);
 
-            var newsL = new List<List<News>>();
+            var newsByMonth = new List<List<News>>();
             if (news != null && news.Count > 0)
             {
                 int month = news[0].PublishDate.Month;
@@ -78,16 +78,16 @@ namespace Fenlebex.Controllers
                     }
                     else
                     {
-                        newsL.Add(monthNews);
+                        newsByMonth.Add(monthNews);
                         monthNews = new List<News>();
                         monthNews.Add(item);
                         month = item.PublishDate.Month;
                     }
                 }
 
-                newsL.Add(monthNews);
+                newsByMonth.Add(monthNews);
             }
-            ViewBag.news = newsL;
+            ViewBag.news = newsByMonth;
 
             return PartialView("~/Views/Partials/_YearNewsSection.cshtml");
         }
